@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class BallCountPlus : MonoBehaviour
+{
+	/// <summary>
+	/// Any collider in the trigger adds one ball for the next turn, then the pickup is removed.
+	/// </summary>
+	void OnTriggerEnter2D (Collider2D col)
+	{
+			PlayerPrefs.SetInt ("BallCount", PlayerPrefs.GetInt("BallCount") + 1);
+			Destroy (gameObject);
+	}
+}

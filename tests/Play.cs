@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts a scene of the host's afresh and looks things up in it.</summary>
+static class Play
+{
+    public static void Load(int scene)
+    {
+        PlayerPrefs.DeleteAll();
+        Time.timeScale = 1;
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Engine.Played.Clear();
+        Scenes.Register();
+        Engine.LoadScene(scene);
+    }
+
+    public static GameObject Find(string name) => Engine.Objects().FirstOrDefault(g => g.name == name);
+
+    public static T Script<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+    /// <summary>What the action prints.</summary>
+    public static string Output(Action action)
+    {
+        var old = Console.Out;
+        var writer = new StringWriter();
+        Console.SetOut(writer);
+        try { action(); }
+        finally { Console.SetOut(old); }
+        return writer.ToString();
+    }
+}

@@ -85,11 +85,13 @@ public static class Host
             if (go.GetComponent<SpriteRenderer>() is { } sprite) parts.Add(Rgba(sprite.color) + (sprite.sprite is null ? "" : " sprite " + sprite.sprite.name));
             if (go.GetComponent<SpriteRenderer>() is not null || mesh is not null)
                 parts.Add(FormattableString.Invariant($"at ({go.transform.position.x:0.00}, {go.transform.position.y:0.00})"));
-            if (parts.Count > 0) Console.WriteLine($"  {go.name}: {string.Join(", ", parts)}");
+            if (parts.Count > 0) Console.WriteLine($"  {Path(go)}: {string.Join(", ", parts)}");
         }
         Console.WriteLine("  sounds: " + string.Join(", ", Engine.Played));
         Engine.Played.Clear();
     }
+
+    static string Path(GameObject go) => go.transform.parent is null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
 
     static string Rgba(Color c)
     {

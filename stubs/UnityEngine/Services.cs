@@ -2,6 +2,7 @@
 // screen, JSON, logging and the platform's leaderboard service, as far as the game's scripts use them.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -99,7 +100,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
+        public static void Log(object message) => Console.WriteLine(Convert.ToString(message, CultureInfo.InvariantCulture));
     }
 
     /// <summary>A plain stand-in for the platform's leaderboard service: it prints the score and its board, and calls back.</summary>

@@ -128,12 +128,12 @@ public class BallsController : MonoBehaviour
 			// the best is updated at once.
 			if (PlayerPrefs.GetInt ("Score1") < Score) {
 				PlayerPrefs.SetInt ("Score1", Score);
-				Social.ReportScore(Score, "YOUR_EASY_LEADERBOARD_ID", (bool success) => {});
+				Social.ReportScore(Score, GPGSIds.leaderboard_easy_angry_ballz, (bool success) => {});
 			}
 		} else {
 			if (PlayerPrefs.GetInt ("Score") < Score) {
 				PlayerPrefs.SetInt ("Score", Score);
-				Social.ReportScore(Score, "YOUR_HARD_LEADERBOARD_ID", (bool success) => {});
+				Social.ReportScore(Score, GPGSIds.leaderboard_hard_angry_ballz, (bool success) => {});
 			}
 		}
 		if (!isGameFast) {

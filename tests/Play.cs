@@ -9,14 +9,25 @@ using Xunit;
 /// <summary>Starts a scene of the host's afresh and looks things up in it.</summary>
 static class Play
 {
-    public static void Load(int scene)
+    public static void Load(int scene, params (string key, int value)[] prefs)
     {
         PlayerPrefs.DeleteAll();
+        foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
         Time.timeScale = 1;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Engine.Played.Clear();
         Scenes.Register();
         Engine.LoadScene(scene);
+    }
+
+    /// <summary>Runs frames till done, failing after that many seconds.</summary>
+    public static void Until(Func<bool> done, float seconds = 60)
+    {
+        for (int n = (int)(seconds / Engine.FrameTime); !done(); n--)
+        {
+            Assert.True(n > 0, "timed out");
+            Engine.Frame();
+        }
     }
 
     public static GameObject Find(string name) => Engine.Objects().FirstOrDefault(g => g.name == name);

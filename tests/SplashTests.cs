@@ -12,7 +12,7 @@ public class SplashTests
         Engine.Run(1.5f);
         float alpha = splash.img.GetComponent<Image>().color.a;
         Assert.True(splash.img.activeSelf && alpha > 0 && alpha < 1);
-        while (!splash.startTimer2) Engine.Frame();
+        Play.Until(() => splash.startTimer2, 2);
         Assert.True(splash.img.GetComponent<Image>().color.a > 0.99f);
         Engine.Run(1.9f);
         Assert.Equal("Splash", Engine.SceneName);

@@ -82,8 +82,9 @@ public static class Host
             var mesh = go.GetComponent<TextMesh>();
             if (mesh is not null) parts.Add($"\"{mesh.text}\"");
             if (go.GetComponent<UnityEngine.UI.Image>() is { } image) parts.Add(Rgba(image.color));
-            if (go.GetComponent<SpriteRenderer>() is { } sprite) parts.Add(Rgba(sprite.color) + (sprite.sprite is null ? "" : " sprite " + sprite.sprite.name));
-            if (go.GetComponent<SpriteRenderer>() is not null || mesh is not null)
+            var sprite = go.GetComponent<SpriteRenderer>();
+            if (sprite is not null) parts.Add(Rgba(sprite.color) + (sprite.sprite is null ? "" : " sprite " + sprite.sprite.name));
+            if (sprite is not null || mesh is not null)
                 parts.Add(FormattableString.Invariant($"at ({go.transform.position.x:0.00}, {go.transform.position.y:0.00})"));
             if (parts.Count > 0) Console.WriteLine($"  {Path(go)}: {string.Join(", ", parts)}");
         }

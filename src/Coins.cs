@@ -7,8 +7,11 @@ public class Coins : MonoBehaviour
 {
 
     public GameObject CoinsDes;
+    bool taken;
     void OnTriggerEnter2D(Collider2D col)
     {
+        if (taken) return;
+        taken = true;
         PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + 1);
         Instantiate(CoinsDes, transform.position, Quaternion.identity);
         

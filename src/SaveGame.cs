@@ -31,6 +31,7 @@ public class SaveGame : MonoBehaviour
         if (File.Exists(path))
         {
             sv = JsonUtility.FromJson<Save>(File.ReadAllText(path));
+            masg = sv.mas;
             Debug.Log(sv.mas);
 
         }

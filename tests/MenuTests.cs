@@ -154,8 +154,10 @@ public class MenuTests
             Assert.Equal("{\"mas\":[0,1,2,3,4,5,6,7,8,9]}", File.ReadAllText(file));
             File.WriteAllText(file, "{\"mas\":[7,3]}");
             Play.Load(1);
+            Assert.Equal(new[] { 7, 3 }, Play.Script<SaveGame>().masg);
+            Play.Script<SaveGame>().masg[0] = 5;
             Engine.Send("OnApplicationQuit");
-            Assert.Equal("{\"mas\":[7,3]}", File.ReadAllText(file));
+            Assert.Equal("{\"mas\":[5,3]}", File.ReadAllText(file));
         }
         finally
         {

@@ -197,7 +197,7 @@ public class BallsController : MonoBehaviour
 		if ((Vector2)RowContainer.position != desiredPosition) {
 			// Rows glide up to the target at one unit per second of scaled time, so boosts speed
 			// this up too.
-			RowContainer.transform.position = Vector2.MoveTowards ((Vector2)RowContainer.transform.position, desiredPosition, 	Time.deltaTime);
+			RowContainer.transform.position = Vector2.MoveTowards (RowContainer.transform.position, desiredPosition, 	Time.deltaTime);
 		}
 		// isContinued is never cleared in this class, so a continue is handled at most once per
 		// scene load.
@@ -245,7 +245,7 @@ public class BallsController : MonoBehaviour
 	void GenerateNewRow ()
 	{
 		Score++;
-		GameObject go1 = (GameObject)Instantiate (RowPrefab);
+		GameObject go1 = Instantiate (RowPrefab);
 		go1.transform.SetParent (RowContainer);
 		go1.transform.localPosition = Vector2.down * currentSpawnY;
 		currentSpawnY -= 0.588f;
@@ -304,61 +304,61 @@ public class BallsController : MonoBehaviour
 			if(SecondPosition2 != StartPosition && SecondPosition2 != Vector2.zero){
 				if (PlayerPrefs.GetInt ("Bird") == 1) {
 					if (i % 10 == 0) {
-						Transform trans = (Transform)Instantiate (BallPrefab2, SecondPosition2, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab2, SecondPosition2, Quaternion.identity);
 						// Velocity uses the live swipe each time, so aiming mid-volley changes
 						// later shots.
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
-						Transform trans = (Transform)Instantiate (BallPrefab, SecondPosition2, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab, SecondPosition2, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					}
 				} else if (PlayerPrefs.GetInt ("Bird") == 2) {
 					if (i % 10 == 0) {
-						Transform trans = (Transform)Instantiate (BallPrefab3, SecondPosition2, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab3, SecondPosition2, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
-						Transform trans = (Transform)Instantiate (BallPrefab, SecondPosition2, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab, SecondPosition2, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					}
 				} else if (PlayerPrefs.GetInt ("Bird") == 3) {
 					if (i % 10 == 0) {
-						Transform trans = (Transform)Instantiate (BallPrefab4, SecondPosition2, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab4, SecondPosition2, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
-						Transform trans = (Transform)Instantiate (BallPrefab, SecondPosition2, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab, SecondPosition2, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					}
 				} else {
-					Transform trans = (Transform)Instantiate (BallPrefab, SecondPosition2, Quaternion.identity);
+					Transform trans = Instantiate (BallPrefab, SecondPosition2, Quaternion.identity);
 					trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 				}
 			} else {
 				if (PlayerPrefs.GetInt ("Bird") == 1) {
 					if (i % 10 == 0) {
-						Transform trans = (Transform)Instantiate (BallPrefab2, StartPosition, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab2, StartPosition, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
-						Transform trans = (Transform)Instantiate (BallPrefab, StartPosition, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab, StartPosition, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					}
 				} else if (PlayerPrefs.GetInt ("Bird") == 2) {
 					if (i % 10 == 0) {
-						Transform trans = (Transform)Instantiate (BallPrefab3, StartPosition, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab3, StartPosition, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
-						Transform trans = (Transform)Instantiate (BallPrefab, StartPosition, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab, StartPosition, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					}
 				} else if (PlayerPrefs.GetInt ("Bird") == 3) {
 					if (i % 10 == 0) {
-						Transform trans = (Transform)Instantiate (BallPrefab4, StartPosition, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab4, StartPosition, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
-						Transform trans = (Transform)Instantiate (BallPrefab, StartPosition, Quaternion.identity);
+						Transform trans = Instantiate (BallPrefab, StartPosition, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					}
 				} else {
-					Transform trans = (Transform)Instantiate (BallPrefab, StartPosition, Quaternion.identity);
+					Transform trans = Instantiate (BallPrefab, StartPosition, Quaternion.identity);
 					trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 				}
 			}

@@ -18,7 +18,7 @@ public class Block : MonoBehaviour
         isTransf = false;
         // Random.Range with int bounds excludes the upper bound, so this always equals the current
         // Score.
-        MyHP = Random.Range((BallsController.Score), BallsController.Score + 1);
+        MyHP = Random.Range(BallsController.Score, BallsController.Score + 1);
         // Score of zero or less would give a block that dies at once, so HP is clamped to at least
         // 1.
         if (MyHP <= 0)
@@ -43,27 +43,27 @@ public class Block : MonoBehaviour
         // turns toward yellow.
         if (MyHP < 14)
         {
-            var j = (float)(MyHP) / 100f * 5f;
+            var j = MyHP / 100f * 5f;
             GetComponent<SpriteRenderer>().color = new Color(j , 1, 0);
         }
         else if (MyHP > 13 && MyHP < 35)
         {
-            var j = (float)(MyHP - 14) / 100f * 5f;
+            var j = (MyHP - 14) / 100f * 5f;
             GetComponent<SpriteRenderer>().color = new Color(1, 1-j, 0);
         }
         else if (MyHP > 34 && MyHP < 54)
         {
-            var j = (float)(MyHP - 33) / 100f * 5f; 
+            var j = (MyHP - 33) / 100f * 5f; 
             GetComponent<SpriteRenderer>().color = new Color(1, 0, 0 + j);
         }
         else if (MyHP > 53 && MyHP < 74)
         {
-            var j = (float)(MyHP - 53) / 100f * 5f;
+            var j = (MyHP - 53) / 100f * 5f;
             GetComponent<SpriteRenderer>().color = new Color(1 - j, 0, 1);
         }
         else if (MyHP > 73 && MyHP < 94)
         {
-            var j = (float)(MyHP - 73) / 100f * 5f;
+            var j = (MyHP - 73) / 100f * 5f;
             GetComponent<SpriteRenderer>().color = new Color(0, 0 + j, 1);
         }
         else

@@ -13,7 +13,7 @@ public class Duplicate : MonoBehaviour {
         if(i < BallsController.CountBall)
         {
             i++;
-            Transform copy = (Transform)Instantiate(ball, transform.position, Quaternion.identity);
+            Transform copy = Instantiate(ball, transform.position, Quaternion.identity);
             // The copy mirrors the horizontal velocity of the ball that hit it.
             copy.GetComponent<Rigidbody2D>().velocity = new Vector2(-col.GetComponent<Rigidbody2D>().velocity.x, col.GetComponent<Rigidbody2D>().velocity.y);
 

@@ -208,15 +208,15 @@ public class RowController : MonoBehaviour {
             coins[a].SetActive(true);
             // Extra items depend on score: gift every multiple of 15, laser of 20, duplicator of
             // 7.
-            if ((BallsController.Score) % 15 == 0)
+            if (BallsController.Score % 15 == 0)
             {
                 FindSetsGift();
             }
-            if ((BallsController.Score)% 20 == 0)
+            if (BallsController.Score % 20 == 0)
             {
                 FindSetsLasers();
             }
-            if ((BallsController.Score) % 7 == 0)
+            if (BallsController.Score % 7 == 0)
             {
                 FindSetsDup();
             }

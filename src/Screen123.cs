@@ -11,7 +11,7 @@ public class Screen123 : MonoBehaviour
     {
         float targetaspect = 0.625f;
 
-        float windowaspect = (float)Screen.width / (float)Screen.height;
+        float windowaspect = (float)Screen.width / Screen.height;
 
         float scaleheight = windowaspect / targetaspect;
 

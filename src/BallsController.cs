@@ -45,7 +45,7 @@ public class BallsController : MonoBehaviour
 	private bool isGameStartLevel;
 	private bool isContinued;
 	public GameObject[] MasG = new GameObject[9];
-	private int i;
+	private int ballsFired;
 	int rowcountsave;
 
 	// Use this for initialization
@@ -86,7 +86,7 @@ public class BallsController : MonoBehaviour
 	{
 		Camera.main.GetComponent<AudioPlaySound> ().PlayLVLUp ();
 		CountBall = PlayerPrefs.GetInt ("BallCount");
-		i = 0;
+		ballsFired = 0;
 		timer = 0f;
 		isFirstFallBall = isBreakingStuff = false;
 		isGameFast = isGameFast2 = false;
@@ -189,9 +189,9 @@ public class BallsController : MonoBehaviour
 		if (AllBalls == 0) {
 			StartGameParameter ();
 		}
-		// i counts balls already fired, so the label shows how many are left to launch.
-		CountBallText.text = (CountBall - i).ToString ();
-		if (i == CountBall) {
+		// The label shows how many are left to launch.
+		CountBallText.text = (CountBall - ballsFired).ToString ();
+		if (ballsFired == CountBall) {
 			PreviewBallCount.SetActive (false);
 		}
 		if ((Vector2)RowContainer.position != desiredPosition) {
@@ -293,17 +293,17 @@ public class BallsController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fires one ball every 0.2 s; with a bought special ball every tenth shot (i = 0, 10, 20...)
-	/// uses its prefab.
+	/// Fires one ball every 0.2 s; with a bought special ball every tenth shot
+	/// (ballsFired = 0, 10, 20...) uses its prefab.
 	/// </summary>
 	public IEnumerator Spawn ()
 	{
-		while (i < CountBall) {
+		while (ballsFired < CountBall) {
 			// Same landing-spot rule as the preview: zero or the default spot means launch from
 			// StartPosition.
 			if(SecondPosition2 != StartPosition && SecondPosition2 != Vector2.zero){
 				if (PlayerPrefs.GetInt ("Bird") == 1) {
-					if (i % 10 == 0) {
+					if (ballsFired % 10 == 0) {
 						Transform trans = Instantiate (BallPrefab2, SecondPosition2, Quaternion.identity);
 						// Velocity uses the live swipe each time, so aiming mid-volley changes
 						// later shots.
@@ -313,7 +313,7 @@ public class BallsController : MonoBehaviour
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					}
 				} else if (PlayerPrefs.GetInt ("Bird") == 2) {
-					if (i % 10 == 0) {
+					if (ballsFired % 10 == 0) {
 						Transform trans = Instantiate (BallPrefab3, SecondPosition2, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
@@ -321,7 +321,7 @@ public class BallsController : MonoBehaviour
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					}
 				} else if (PlayerPrefs.GetInt ("Bird") == 3) {
-					if (i % 10 == 0) {
+					if (ballsFired % 10 == 0) {
 						Transform trans = Instantiate (BallPrefab4, SecondPosition2, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
@@ -334,7 +334,7 @@ public class BallsController : MonoBehaviour
 				}
 			} else {
 				if (PlayerPrefs.GetInt ("Bird") == 1) {
-					if (i % 10 == 0) {
+					if (ballsFired % 10 == 0) {
 						Transform trans = Instantiate (BallPrefab2, StartPosition, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
@@ -342,7 +342,7 @@ public class BallsController : MonoBehaviour
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					}
 				} else if (PlayerPrefs.GetInt ("Bird") == 2) {
-					if (i % 10 == 0) {
+					if (ballsFired % 10 == 0) {
 						Transform trans = Instantiate (BallPrefab3, StartPosition, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
@@ -350,7 +350,7 @@ public class BallsController : MonoBehaviour
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					}
 				} else if (PlayerPrefs.GetInt ("Bird") == 3) {
-					if (i % 10 == 0) {
+					if (ballsFired % 10 == 0) {
 						Transform trans = Instantiate (BallPrefab4, StartPosition, Quaternion.identity);
 						trans.GetComponent<Rigidbody2D> ().velocity = -MobileInput.Instance.swipeDelta.normalized * speed;
 					} else {
@@ -364,7 +364,7 @@ public class BallsController : MonoBehaviour
 			}
 
 
-			i++;
+			ballsFired++;
 			yield return new WaitForSeconds (0.2f);
 		}
 	}

@@ -37,7 +37,7 @@ public class Ball : MonoBehaviour
 			// The first ball to land sets next turn's launch spot and is removed; later ones slide
 			// to it.
 			if (!BallsController.isFirstFallBall) {
-				BallsController.SecondPosition = new Vector2 (transform.gameObject.transform.position.x, -2.5f);
+				BallsController.SecondPosition = new Vector2 (transform.position.x, -2.5f);
 				BallsController.isFirstFallBall = true;
 				Destroy (gameObject);
 			} else {
@@ -64,7 +64,7 @@ public class Ball : MonoBehaviour
 			// Slides at 5 units per second and is removed only after reaching the landing spot
 			// exactly.
 			float step = 5f * Time.deltaTime;
-			if (transform.gameObject.transform.position != new Vector3 (BallsController.SecondPosition.x, BallsController.SecondPosition.y, 0f)) {
+			if (transform.position != new Vector3 (BallsController.SecondPosition.x, BallsController.SecondPosition.y, 0f)) {
 				transform.localPosition = Vector3.MoveTowards (transform.localPosition, new Vector3 (BallsController.SecondPosition.x, BallsController.SecondPosition.y, 0f),
 					step);
 			} else {
